@@ -1,0 +1,174 @@
+namespace FontXChange
+{
+    partial class MainWindow
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.fontTable = new System.Windows.Forms.DataGridView();
+            this.checkColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.fontNameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.familyColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.psNameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.styleColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.versionColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.copyrightColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.typeColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.statusColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.progressLabel = new System.Windows.Forms.Label();
+            ((System.ComponentModel.ISupportInitialize)(this.fontTable)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // fontTable
+            // 
+            this.fontTable.AllowUserToAddRows = false;
+            this.fontTable.AllowUserToDeleteRows = false;
+            this.fontTable.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.fontTable.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.fontTable.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.checkColumn,
+            this.fontNameColumn,
+            this.familyColumn,
+            this.psNameColumn,
+            this.styleColumn,
+            this.versionColumn,
+            this.copyrightColumn,
+            this.typeColumn,
+            this.statusColumn});
+            this.fontTable.Location = new System.Drawing.Point(12, 41);
+            this.fontTable.Name = "fontTable";
+            this.fontTable.RowHeadersVisible = false;
+            this.fontTable.Size = new System.Drawing.Size(860, 440);
+            this.fontTable.TabIndex = 4;
+            // 
+            // checkColumn
+            // 
+            this.checkColumn.HeaderText = "";
+            this.checkColumn.Name = "checkColumn";
+            this.checkColumn.Width = 30;
+            // 
+            // fontNameColumn
+            // 
+            this.fontNameColumn.HeaderText = "Font Name";
+            this.fontNameColumn.Name = "fontNameColumn";
+            this.fontNameColumn.Width = 140;
+            // 
+            // familyColumn
+            // 
+            this.familyColumn.HeaderText = "Family";
+            this.familyColumn.Name = "familyColumn";
+            // 
+            // psNameColumn
+            // 
+            this.psNameColumn.HeaderText = "PostScript Name";
+            this.psNameColumn.Name = "psNameColumn";
+            this.psNameColumn.Width = 120;
+            // 
+            // styleColumn
+            // 
+            this.styleColumn.HeaderText = "Style";
+            this.styleColumn.Name = "styleColumn";
+            this.styleColumn.Width = 70;
+            // 
+            // versionColumn
+            // 
+            this.versionColumn.HeaderText = "Version";
+            this.versionColumn.Name = "versionColumn";
+            this.versionColumn.Width = 80;
+            // 
+            // copyrightColumn
+            // 
+            this.copyrightColumn.HeaderText = "Copyright";
+            this.copyrightColumn.Name = "copyrightColumn";
+            this.copyrightColumn.Width = 120;
+            // 
+            // typeColumn
+            // 
+            this.typeColumn.HeaderText = "Type";
+            this.typeColumn.Name = "typeColumn";
+            this.typeColumn.ReadOnly = true;
+            this.typeColumn.Width = 80;
+            // 
+            // statusColumn
+            // 
+            this.statusColumn.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.statusColumn.HeaderText = "Status";
+            this.statusColumn.Name = "statusColumn";
+            this.statusColumn.ReadOnly = true;
+            // 
+            // progressBar
+            // 
+            this.progressBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.progressBar.Location = new System.Drawing.Point(12, 526);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new System.Drawing.Size(860, 23);
+            this.progressBar.TabIndex = 10;
+            // 
+            // progressLabel
+            // 
+            this.progressLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.progressLabel.Location = new System.Drawing.Point(12, 552);
+            this.progressLabel.Name = "progressLabel";
+            this.progressLabel.Size = new System.Drawing.Size(860, 20);
+            this.progressLabel.TabIndex = 11;
+            // 
+            // MainWindow
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(884, 581);
+            this.Controls.Add(this.fontTable);
+            this.Controls.Add(this.progressBar);
+            this.Controls.Add(this.progressLabel);
+            this.MinimumSize = new System.Drawing.Size(640, 400);
+            this.Name = "MainWindow";
+            this.Text = "FontXChange";
+            ((System.ComponentModel.ISupportInitialize)(this.fontTable)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        internal System.Windows.Forms.DataGridView fontTable;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn checkColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn fontNameColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn familyColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn psNameColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn styleColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn versionColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn copyrightColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn typeColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn statusColumn;
+        internal System.Windows.Forms.ProgressBar progressBar;
+        internal System.Windows.Forms.Label progressLabel;
+    }
+}
