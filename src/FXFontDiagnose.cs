@@ -222,9 +222,7 @@ namespace FontXChange
                     break;
 
                 case FontType.PostScript1:
-                    // The extension comparison is case-sensitive, so a file named ".PFA" is routed
-                    // to the PFB reader.
-                    if (Path.GetExtension(fontFile.filePath) == ".pfa")
+                    if (Path.GetExtension(fontFile.filePath).ToLower() == ".pfa")
                     {
                         returnValue = this.examinePFA(fontFile);
                     }
@@ -482,10 +480,8 @@ namespace FontXChange
                             }
                             if (returnValue == 0)
                             {
-                                // The cmap result is discarded. Only the hhea check decides
-                                // whether "Bad Table Data" is reported.
-                                checkOTFtable(bStream, "cmap");
-                                returnValue = checkOTFtable(bStream, "hhea");
+                                // Either check failing, cmap or hhea, reports "Bad Table Data".
+                                returnValue = checkOTFtable(bStream, "cmap") | checkOTFtable(bStream, "hhea");
                             }
                             bStream.Close();
                         }
@@ -1080,6 +1076,7 @@ namespace FontXChange
                                 currentStatus.fontSize = 0;
                                 currentStatus.fontStyle = fontStyle;
                                 currentStatus.fontID = 0;
+                                currentStatus.index = i;
                                 if (returnValue != 0 || nameError != 0)
                                 {
                                     currentStatus.setFontError(DiagnosisType.kFileStructure);
@@ -1311,8 +1308,8 @@ namespace FontXChange
                     bStream.BaseStream.Position = 8L;
                     byte[] tag = bStream.ReadBytes(bStreamLen / 3);
                     string allTags = Encoding.ASCII.GetString(tag);
-                    FindTerm = "/version ('";
-                    sepTerm = "'";
+                    FindTerm = "/version (";
+                    sepTerm = ")";
                     tempLoc = allTags.IndexOf(FindTerm, 1);
                     if (tempLoc > 0)
                     {
@@ -1322,8 +1319,8 @@ namespace FontXChange
                     }
                     else
                     {
-                        FindTerm = "/version('";
-                        sepTerm = "'";
+                        FindTerm = "/version(";
+                        sepTerm = ")";
                         tempLoc = allTags.IndexOf(FindTerm, 1);
                         if (tempLoc > 0)
                         {

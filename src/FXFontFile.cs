@@ -28,9 +28,7 @@ namespace FontXChange
 
         public FXFontFile(string thePath)
         {
-            // The stored path is lowercased, so later comparisons and output names see only the
-            // lowercase form.
-            filePath = thePath.ToLower();
+            filePath = thePath;
             isChecked = true;
             // An unrecognised extension matches no case and leaves fontType at its default value.
             switch (Path.GetExtension(filePath).ToLower())

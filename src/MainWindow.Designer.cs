@@ -28,6 +28,9 @@ namespace FontXChange
         /// </summary>
         private void InitializeComponent()
         {
+            this.addFontsButton = new System.Windows.Forms.Button();
+            this.addFolderButton = new System.Windows.Forms.Button();
+            this.cancelScanButton = new System.Windows.Forms.Button();
             this.fontTable = new System.Windows.Forms.DataGridView();
             this.checkColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.fontNameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -42,6 +45,36 @@ namespace FontXChange
             this.progressLabel = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.fontTable)).BeginInit();
             this.SuspendLayout();
+            // 
+            // addFontsButton
+            // 
+            this.addFontsButton.Location = new System.Drawing.Point(12, 12);
+            this.addFontsButton.Name = "addFontsButton";
+            this.addFontsButton.Size = new System.Drawing.Size(100, 23);
+            this.addFontsButton.TabIndex = 0;
+            this.addFontsButton.Text = "Add Fonts...";
+            this.addFontsButton.UseVisualStyleBackColor = true;
+            this.addFontsButton.Click += new System.EventHandler(this.addFontsButton_Click);
+            // 
+            // addFolderButton
+            // 
+            this.addFolderButton.Location = new System.Drawing.Point(118, 12);
+            this.addFolderButton.Name = "addFolderButton";
+            this.addFolderButton.Size = new System.Drawing.Size(100, 23);
+            this.addFolderButton.TabIndex = 1;
+            this.addFolderButton.Text = "Add Folder...";
+            this.addFolderButton.UseVisualStyleBackColor = true;
+            this.addFolderButton.Click += new System.EventHandler(this.addFolderButton_Click);
+            // 
+            // cancelScanButton
+            // 
+            this.cancelScanButton.Location = new System.Drawing.Point(224, 12);
+            this.cancelScanButton.Name = "cancelScanButton";
+            this.cancelScanButton.Size = new System.Drawing.Size(100, 23);
+            this.cancelScanButton.TabIndex = 2;
+            this.cancelScanButton.Text = "Cancel Scan";
+            this.cancelScanButton.UseVisualStyleBackColor = true;
+            this.cancelScanButton.Click += new System.EventHandler(this.cancelScanButton_Click);
             // 
             // fontTable
             // 
@@ -66,6 +99,8 @@ namespace FontXChange
             this.fontTable.RowHeadersVisible = false;
             this.fontTable.Size = new System.Drawing.Size(860, 440);
             this.fontTable.TabIndex = 4;
+            this.fontTable.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.fontTable_CellValueChanged);
+            this.fontTable.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.fontTable_CellContentClick);
             // 
             // checkColumn
             // 
@@ -145,6 +180,9 @@ namespace FontXChange
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(884, 581);
+            this.Controls.Add(this.addFontsButton);
+            this.Controls.Add(this.addFolderButton);
+            this.Controls.Add(this.cancelScanButton);
             this.Controls.Add(this.fontTable);
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.progressLabel);
@@ -158,8 +196,11 @@ namespace FontXChange
 
         #endregion
 
+        private System.Windows.Forms.Button addFontsButton;
+        private System.Windows.Forms.Button addFolderButton;
+        private System.Windows.Forms.Button cancelScanButton;
         internal System.Windows.Forms.DataGridView fontTable;
-        private System.Windows.Forms.DataGridViewCheckBoxColumn checkColumn;
+        internal System.Windows.Forms.DataGridViewCheckBoxColumn checkColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn fontNameColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn familyColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn psNameColumn;
