@@ -342,7 +342,7 @@ namespace FontXChange
 		{
 			log("makeEOT", trueTypeFilePath);
 			
-			string exePath = "Resources\\cygwin\\bin\\ttf2eot.exe";
+			string exePath = Path.Combine("Resources", "cygwin", "bin", "ttf2eot.exe");
 			
 			string eotPath = Directory.GetParent(trueTypeFilePath).FullName + "\\" + Path.GetFileNameWithoutExtension(trueTypeFilePath) + ".eot";
 			
@@ -400,7 +400,7 @@ namespace FontXChange
 			
 			//https://github.com/google/woff2
 			
-			string exePath = "Resources\\cygwin\\bin\\woff2_compress.exe";
+			string exePath = Path.Combine("Resources", "cygwin", "bin", "woff2_compress.exe");
 			
 			//make sure the original file does not mess up the output directory
 			File.SetAttributes(trueTypeFilePath, File.GetAttributes(trueTypeFilePath) | FileAttributes.Hidden);
@@ -504,7 +504,7 @@ namespace FontXChange
 			bool isWebFontEOT = paramList[2];
 			bool isWebFontWOFF2 = paramList[3];
 			
-			string exePath = "Resources\\cygwin\\bin\\fontforge.exe";
+			string exePath = Path.Combine("Resources", "cygwin", "bin", "fontforge.exe");
 			
 			Process proc = new Process();
     		proc.StartInfo.FileName = exePath;
@@ -514,7 +514,7 @@ namespace FontXChange
     		proc.StartInfo.RedirectStandardError = true;
 			//-lang=ff - the script language
 			//-script script.ff - execute the script
-			proc.StartInfo.Arguments = "-lang=ff" + " -script " + scriptFilePath;
+			proc.StartInfo.Arguments = "-lang=ff" + " -script " + windowsToPOSIXpath(scriptFilePath);
     		proc.StartInfo.CreateNoWindow = true;
 			proc.StartInfo.Verb = "runas";
     		proc.EnableRaisingEvents = true;

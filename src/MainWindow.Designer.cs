@@ -41,6 +41,10 @@ namespace FontXChange
             this.copyrightColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.typeColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.statusColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.convertToLabel = new System.Windows.Forms.Label();
+            this.convertToComboBox = new System.Windows.Forms.ComboBox();
+            this.convertButton = new System.Windows.Forms.Button();
+            this.writeLogCheckBox = new System.Windows.Forms.CheckBox();
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.progressLabel = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.fontTable)).BeginInit();
@@ -157,6 +161,60 @@ namespace FontXChange
             this.statusColumn.Name = "statusColumn";
             this.statusColumn.ReadOnly = true;
             // 
+            // convertToLabel
+            // 
+            this.convertToLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.convertToLabel.AutoSize = true;
+            this.convertToLabel.Location = new System.Drawing.Point(12, 496);
+            this.convertToLabel.Name = "convertToLabel";
+            this.convertToLabel.Size = new System.Drawing.Size(59, 13);
+            this.convertToLabel.TabIndex = 5;
+            this.convertToLabel.Text = "Convert to:";
+            // 
+            // convertToComboBox
+            // 
+            this.convertToComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.convertToComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.convertToComboBox.FormattingEnabled = true;
+            this.convertToComboBox.Items.AddRange(new object[] {
+            "TrueType (Windows) .ttf",
+            "TrueType (Macintosh) .ttf.bin",
+            "OpenType .otf",
+            "PostScript Type 1 (Windows)",
+            "PostScript Type 1 (Macintosh) .bin",
+            "Web Font WOFF",
+            "Web Font WOFF2",
+            "Web Font SVG",
+            "Web Font EOT",
+            "All Web Fonts"});
+            this.convertToComboBox.Location = new System.Drawing.Point(77, 492);
+            this.convertToComboBox.Name = "convertToComboBox";
+            this.convertToComboBox.Size = new System.Drawing.Size(220, 21);
+            this.convertToComboBox.TabIndex = 6;
+            // 
+            // convertButton
+            // 
+            this.convertButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.convertButton.Location = new System.Drawing.Point(303, 491);
+            this.convertButton.Name = "convertButton";
+            this.convertButton.Size = new System.Drawing.Size(100, 23);
+            this.convertButton.TabIndex = 7;
+            this.convertButton.Text = "Convert...";
+            this.convertButton.UseVisualStyleBackColor = true;
+            this.convertButton.Click += new System.EventHandler(this.convertButton_Click);
+            // 
+            // writeLogCheckBox
+            // 
+            this.writeLogCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.writeLogCheckBox.AutoSize = true;
+            this.writeLogCheckBox.Location = new System.Drawing.Point(420, 495);
+            this.writeLogCheckBox.Name = "writeLogCheckBox";
+            this.writeLogCheckBox.Size = new System.Drawing.Size(97, 17);
+            this.writeLogCheckBox.TabIndex = 8;
+            this.writeLogCheckBox.Text = "Write Log File";
+            this.writeLogCheckBox.UseVisualStyleBackColor = true;
+            this.writeLogCheckBox.CheckedChanged += new System.EventHandler(this.writeLogCheckBox_CheckedChanged);
+            // 
             // progressBar
             // 
             this.progressBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
@@ -184,6 +242,10 @@ namespace FontXChange
             this.Controls.Add(this.addFolderButton);
             this.Controls.Add(this.cancelScanButton);
             this.Controls.Add(this.fontTable);
+            this.Controls.Add(this.convertToLabel);
+            this.Controls.Add(this.convertToComboBox);
+            this.Controls.Add(this.convertButton);
+            this.Controls.Add(this.writeLogCheckBox);
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.progressLabel);
             this.MinimumSize = new System.Drawing.Size(640, 400);
@@ -191,6 +253,7 @@ namespace FontXChange
             this.Text = "FontXChange";
             ((System.ComponentModel.ISupportInitialize)(this.fontTable)).EndInit();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 
@@ -208,7 +271,11 @@ namespace FontXChange
         private System.Windows.Forms.DataGridViewTextBoxColumn versionColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn copyrightColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn typeColumn;
-        private System.Windows.Forms.DataGridViewTextBoxColumn statusColumn;
+        internal System.Windows.Forms.DataGridViewTextBoxColumn statusColumn;
+        private System.Windows.Forms.Label convertToLabel;
+        internal System.Windows.Forms.ComboBox convertToComboBox;
+        private System.Windows.Forms.Button convertButton;
+        internal System.Windows.Forms.CheckBox writeLogCheckBox;
         internal System.Windows.Forms.ProgressBar progressBar;
         internal System.Windows.Forms.Label progressLabel;
     }

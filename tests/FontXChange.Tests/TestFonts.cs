@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -20,6 +21,7 @@ namespace FontXChange.Tests
         public TestFonts()
         {
             Directory.CreateDirectory(folder);
+            new FXSettings().resetUserPreferences();
             window.Show();
         }
 
@@ -51,6 +53,31 @@ namespace FontXChange.Tests
                 process.WaitForExit();
                 return output;
             }
+        }
+
+        /// <summary>
+        /// Lists the fonts, converts the checked ones to the named entry of the Convert to list in a
+        /// folder named after it, waits for the run to end and returns the folder.
+        /// </summary>
+        public string convert(string format, params string[] fontPaths)
+        {
+            if (fontPaths.Length > 0)
+                window.addFontFiles(fontPaths.ToList());
+            window.convertToComboBox.SelectedItem = format;
+            var outputFolder = Directory.CreateDirectory(Path.Combine(folder, "Out " + format)).FullName;
+            window.convertFonts(outputFolder);
+            waitFor(() => !window.isConverting);
+            return outputFolder;
+        }
+
+        /// <summary>
+        /// The names FXFontDiagnose reads from a converted font.
+        /// </summary>
+        public static FXStatus readBack(string path)
+        {
+            var dataManager = new DataManager();
+            dataManager.addFontFileItem(path);
+            return dataManager.fontFileItems[0].fontStatusList[0];
         }
 
         public static void waitFor(Func<bool> condition)
