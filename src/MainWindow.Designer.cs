@@ -31,6 +31,7 @@ namespace FontXChange
             this.addFontsButton = new System.Windows.Forms.Button();
             this.addFolderButton = new System.Windows.Forms.Button();
             this.cancelScanButton = new System.Windows.Forms.Button();
+            this.preferencesButton = new System.Windows.Forms.Button();
             this.fontTable = new System.Windows.Forms.DataGridView();
             this.checkColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.fontNameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -79,6 +80,17 @@ namespace FontXChange
             this.cancelScanButton.Text = "Cancel Scan";
             this.cancelScanButton.UseVisualStyleBackColor = true;
             this.cancelScanButton.Click += new System.EventHandler(this.cancelScanButton_Click);
+            // 
+            // preferencesButton
+            // 
+            this.preferencesButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.preferencesButton.Location = new System.Drawing.Point(772, 12);
+            this.preferencesButton.Name = "preferencesButton";
+            this.preferencesButton.Size = new System.Drawing.Size(100, 23);
+            this.preferencesButton.TabIndex = 3;
+            this.preferencesButton.Text = "Preferences...";
+            this.preferencesButton.UseVisualStyleBackColor = true;
+            this.preferencesButton.Click += new System.EventHandler(this.preferencesButton_Click);
             // 
             // fontTable
             // 
@@ -241,6 +253,7 @@ namespace FontXChange
             this.Controls.Add(this.addFontsButton);
             this.Controls.Add(this.addFolderButton);
             this.Controls.Add(this.cancelScanButton);
+            this.Controls.Add(this.preferencesButton);
             this.Controls.Add(this.fontTable);
             this.Controls.Add(this.convertToLabel);
             this.Controls.Add(this.convertToComboBox);
@@ -262,6 +275,7 @@ namespace FontXChange
         private System.Windows.Forms.Button addFontsButton;
         private System.Windows.Forms.Button addFolderButton;
         private System.Windows.Forms.Button cancelScanButton;
+        private System.Windows.Forms.Button preferencesButton;
         internal System.Windows.Forms.DataGridView fontTable;
         internal System.Windows.Forms.DataGridViewCheckBoxColumn checkColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn fontNameColumn;

@@ -85,6 +85,14 @@ namespace FontXChange
             fileManager.cancelScan();
         }
 
+        private void preferencesButton_Click(object sender, EventArgs e)
+        {
+            using (var preferencesWindow = new PreferencesWindow())
+            {
+                preferencesWindow.ShowDialog(this);
+            }
+        }
+
         /// <summary>
         /// Shows the fonts of the DataManager, one row per typeface.
         /// </summary>
