@@ -245,12 +245,9 @@ namespace FontXChange
                     break;
             }
 
-            // The public list is replaced only when this call produced at least one status. If
-            // none were saved, the previous file's list stays in fontStatusList.
-            if (this.statusList.Count > 0)
-            {
-                this.fontStatusList = this.statusList.ToList();
-            }
+            // The public list is replaced on every call, so a file that saved no status leaves it
+            // empty rather than holding the previous file's statuses.
+            this.fontStatusList = this.statusList.ToList();
             return returnValue;
         }
 
@@ -331,7 +328,8 @@ namespace FontXChange
             string ver = "";
             byte[] tag;
             int j = 0;
-            if (new FileInfo(fontFile.filePath).Length > 0L)
+            // A missing file goes on to the open, whose exception the catch below reports.
+            if (!File.Exists(fontFile.filePath) || new FileInfo(fontFile.filePath).Length > 0L)
             {
                 try
                 {
@@ -516,7 +514,7 @@ namespace FontXChange
                     // Any failure while reading ends up here, including a short or malformed file.
                     // All of these are reported as a file access error carrying the exception
                     // message.
-                    if ((File.GetAttributes(fontFile.filePath) & FileAttributes.System) == FileAttributes.System)
+                    if (File.Exists(fontFile.filePath) && (File.GetAttributes(fontFile.filePath) & FileAttributes.System) == FileAttributes.System)
                     {
                         Console.WriteLine("read-only file");
                     }
@@ -571,11 +569,15 @@ namespace FontXChange
             {
                 returnValue = 1;
                 fontPSname = Path.GetFileName(fontFile.filePath);
-                // An empty message alongside an empty name means the search found nothing without
-                // throwing. This is recorded under the file access category.
+                // An empty message alongside an empty name is recorded under the file access
+                // category, and so is the message of a file that could not be read.
                 if (errInfo == "")
                 {
                     errInfo = "Bad Table Data";
+                    errDiag = DiagnosisType.kFileAccess;
+                }
+                else if (errInfo != "Bad Table Data")
+                {
                     errDiag = DiagnosisType.kFileAccess;
                 }
             }
@@ -909,10 +911,9 @@ namespace FontXChange
                                 int fontOffset = offsetTable[i];
                                 bStream.BaseStream.Position = fontOffset;
                                 bStream.ReadChars(4);
-                                // Once a font has failed, returnValue stays 1. numTables is then
-                                // forced to 0 for every later font, so each of those is flagged
-                                // without its table directory being read.
-                                if (returnValue == 0)
+                                // nameError is this font's own flag, so a font that failed
+                                // earlier does not stop this one's tables being read.
+                                if (nameError == 0)
                                 {
                                     numTables = ReadForHost_Int16(bStream);
                                 }
@@ -940,11 +941,9 @@ namespace FontXChange
                                 }
                                 else
                                 {
-                                    returnValue = 1;
+                                    nameError = 1;
                                 }
-                                // offset is not cleared between fonts. A member font without a
-                                // name table reuses the previous font's name table offset.
-                                if (offset > 0u && returnValue != 1)
+                                if (offset > 0u && nameError != 1)
                                 {
                                     // FSLoc is reset here but not read again for this font.
                                     FSLoc = 0;
@@ -1066,8 +1065,6 @@ namespace FontXChange
                                 }
                                 currentStatus.copyright = copyrightInfo;
                                 currentStatus.fontName = fontNameE;
-                                // fontFamilyD is not cleared between fonts. A font without an ID 1
-                                // record shows the previous font's family.
                                 currentStatus.familyName = fontFamilyD;
                                 currentStatus.fontPath = fontFile.filePath;
                                 currentStatus.fontType = fontFile.fontType;
@@ -1077,7 +1074,7 @@ namespace FontXChange
                                 currentStatus.fontStyle = fontStyle;
                                 currentStatus.fontID = 0;
                                 currentStatus.index = i;
-                                if (returnValue != 0 || nameError != 0)
+                                if (nameError != 0)
                                 {
                                     currentStatus.setFontError(DiagnosisType.kFileStructure);
                                     currentStatus.setFontErrorInfo("Bad Table Data");
@@ -1085,8 +1082,10 @@ namespace FontXChange
                                 }
                                 saveCurrentStatus();
                                 // The per-font fields are cleared so the next member font starts
-                                // empty. The family and the name table offset are the exceptions.
+                                // empty.
                                 fontNameE = "";
+                                fontFamilyD = "";
+                                offset = 0u;
                                 fontPSName = "";
                                 ver = "";
                                 copyrightInfo = "";
@@ -1154,9 +1153,7 @@ namespace FontXChange
         /// </summary>
         public Tuple<string, string> getPFA_Data(FXFontFile fontFile, DataTypeKey dataKey)
         {
-            // "0" survives only when the key has no terms. A search that runs but finds nothing
-            // returns "".
-            string datas = "0";
+            string datas = "";
             string typeDiagInfo = "Bad Table Data";
             try
             {

@@ -104,7 +104,7 @@ namespace FontXChange.Tests
         }
 
         [Fact]
-        public void damagedCmapAndEmptyFileAreFlagged()
+        public void damagedAndUnreadableFontsAreFlagged()
         {
             var damaged = fonts.copyDejaVu("DejaVuSans.ttf");
             var empty = Path.Combine(fonts.folder, "Empty.ttf");
@@ -117,11 +117,27 @@ namespace FontXChange.Tests
                     bytes[(bytes[record + 8] << 24 | bytes[record + 9] << 16 | bytes[record + 10] << 8 | bytes[record + 11]) + 8] = 0x7F;
             }
             File.WriteAllBytes(damaged, bytes);
+            // The first member of a collection has no tables; the second is whole.
+            var collection = Path.Combine(fonts.folder, "Pair.ttc");
+            TestFonts.fontForge("import fontforge,sys; fontforge.open(sys.argv[1]).generateTtc(sys.argv[3], fontforge.open(sys.argv[2]), layer=1)",
+                TestFonts.dejaVuFolder + "DejaVuSans.ttf", TestFonts.dejaVuFolder + "DejaVuSans-Bold.ttf", collection);
+            bytes = File.ReadAllBytes(collection);
+            var firstMember = bytes[12] << 24 | bytes[13] << 16 | bytes[14] << 8 | bytes[15];
+            bytes[firstMember + 4] = bytes[firstMember + 5] = 0;
+            File.WriteAllBytes(collection, bytes);
+            // A PFA that another program holds open, and a file removed before it is examined.
+            var locked = Path.Combine(fonts.folder, "Locked.pfa");
+            File.WriteAllText(locked, "%!PS-AdobeFont-1.0: Locked 001.000\n/FontName /Locked def\n");
 
-            fonts.window.addFontFiles(new List<string> { damaged, empty });
+            using (File.Open(locked, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                fonts.window.addFontFiles(new List<string> { damaged, empty, collection, locked, Path.Combine(fonts.folder, "Gone.ttf") });
 
             Assert.Equal("Bad Table Data", fonts.cell(0, "statusColumn"));
             Assert.Equal("Bad Table Data", fonts.cell(1, "statusColumn"));
+            Assert.Equal("Bad Table Data", fonts.cell(2, "statusColumn"));
+            Assert.Equal(new[] { "DejaVu Sans Bold", "OK" }, new[] { fonts.cell(3, "fontNameColumn"), fonts.cell(3, "statusColumn") });
+            Assert.Equal(new[] { "Locked.pfa", "Gone.ttf" }, new[] { fonts.cell(4, "fontNameColumn"), fonts.cell(5, "fontNameColumn") });
+            Assert.All(fonts.window.tableDataSource.Skip(3), fontFile => Assert.Equal(new[] { (uint)DiagnosisType.kFileAccess }, fontFile.fontStatusList[0].fontErrors));
         }
 
         [Fact]
