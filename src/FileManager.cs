@@ -35,7 +35,7 @@ namespace FontXChange
                 FilterIndex = 1,
                 Multiselect = true,
                 Title = "Select font file(s):",
-                InitialDirectory = Environment.SpecialFolder.Desktop.ToString()
+                InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop)
             };
             var result = openFileDialog.ShowDialog();
 
