@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 
 namespace FontXChange
 {
@@ -288,6 +289,7 @@ namespace FontXChange
 			return value.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "\\n");
 		}
 		
+		[MethodImpl(MethodImplOptions.Synchronized)] //the stdout and stderr handlers log on separate threads
 		void log(String functionName, String message)
 		{
 			if (doLogging)
@@ -618,6 +620,7 @@ namespace FontXChange
 			
 		}
 		
+		[MethodImpl(MethodImplOptions.Synchronized)] //both stdout and stderr come here, each on its own thread
 		void process_OutputDataReceived(object sender, System.Diagnostics.DataReceivedEventArgs e)
 		{
 			if (e.Data != null){
