@@ -313,7 +313,7 @@ namespace FontXChange
             bool hasFullName = false;
             bool hasPSName = false;
             bool hasFamily = false;
-            bool copyrightD = false;
+            bool hasCopyright = false;
             short numTables;
             short numRecords = 0;
             short stringStorageOffset = 0;
@@ -321,10 +321,10 @@ namespace FontXChange
             short recordLength = 0;
             short recordOffset = 0;
             uint nt_offset = 0u;
-            string copyrightD2 = "";
-            string fontNameE = "";
-            string psnameE = "";
-            string psnameD = "";
+            string copyrightInfo = "";
+            string fontName = "";
+            string fontPSName = "";
+            string fontFamily = "";
             string ver = "";
             byte[] tag;
             int j = 0;
@@ -394,7 +394,7 @@ namespace FontXChange
                                 recordOffset = this.ReadForHost_Int16(bStream);
                                 if (NameID == 0 || NameID == 7)
                                 {
-                                    if (!copyrightD)
+                                    if (!hasCopyright)
                                     {
                                         long tempPos = bStream.BaseStream.Position;
                                         // The string lives at table start + storage offset +
@@ -409,11 +409,11 @@ namespace FontXChange
                                             j = 255;
                                         }
                                         tag = bStream.ReadBytes(j);
-                                        copyrightD2 = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
+                                        copyrightInfo = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
                                         // The read position is restored so the next 12-byte record
                                         // is read in sequence.
                                         bStream.BaseStream.Position = tempPos;
-                                        copyrightD = true;
+                                        hasCopyright = true;
                                     }
                                 }
                                 else if (NameID == 1)
@@ -426,7 +426,7 @@ namespace FontXChange
                                         j = 255;
                                     }
                                     tag = bStream.ReadBytes(j);
-                                    psnameD = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
+                                    fontFamily = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
                                     bStream.BaseStream.Position = tempPos;
                                     hasFamily = true;
                                 }
@@ -440,7 +440,7 @@ namespace FontXChange
                                         j = 255;
                                     }
                                     tag = bStream.ReadBytes(j);
-                                    fontNameE = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
+                                    fontName = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
                                     bStream.BaseStream.Position = tempPos;
                                     hasFullName = true;
                                 }
@@ -467,11 +467,11 @@ namespace FontXChange
                                         j = 255;
                                     }
                                     tag = bStream.ReadBytes(j);
-                                    psnameE = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
+                                    fontPSName = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
                                     bStream.BaseStream.Position = tempPos;
                                     hasPSName = true;
                                 }
-                                if (hasFullName && hasPSName && hasFamily && copyrightD)
+                                if (hasFullName && hasPSName && hasFamily && hasCopyright)
                                 {
                                     break;
                                 }
@@ -483,21 +483,21 @@ namespace FontXChange
                             }
                             bStream.Close();
                         }
-                        if (psnameE == "")
+                        if (fontPSName == "")
                         {
-                            psnameE = "<none>";
+                            fontPSName = "<none>";
                         }
                         if (ver == "")
                         {
                             ver = "<none>";
                         }
-                        currentStatus.fontName = fontNameE;
-                        currentStatus.copyright = copyrightD2;
-                        currentStatus.familyName = psnameD;
+                        currentStatus.fontName = fontName;
+                        currentStatus.copyright = copyrightInfo;
+                        currentStatus.familyName = fontFamily;
                         currentStatus.fontPath = fontFile.filePath;
                         currentStatus.fontType = fontFile.fontType;
                         currentStatus.fontVersion = ver;
-                        currentStatus.PSname = psnameE;
+                        currentStatus.PSname = fontPSName;
                         currentStatus.fontSize = 0;
                         currentStatus.fontStyle = "Plain";
                         currentStatus.fontID = 0;
@@ -862,7 +862,7 @@ namespace FontXChange
             bool hasFullName = false;
             bool hasPSName = false;
             bool hasStyle = false;
-            bool done1 = false;
+            bool hasCopyright = false;
             short numTables;
             short numRecords = 0;
             short stringStorageOffset = 0;
@@ -871,9 +871,9 @@ namespace FontXChange
             short recordOffset = 0;
             uint numFonts = 0u;
             uint offset = 0u;
-            string fontNameE = "";
+            string fontName = "";
             string fontPSName = "";
-            string fontFamilyD = "";
+            string fontFamily = "";
             string ver = "";
             string copyrightInfo = "";
             string fontStyle = "";
@@ -960,7 +960,7 @@ namespace FontXChange
                                         recordOffset = ReadForHost_Int16(bStream);
                                         if (NameID == 0 || NameID == 7)
                                         {
-                                            if (!done1)
+                                            if (!hasCopyright)
                                             {
                                                 tempPos = bStream.BaseStream.Position;
                                                 bStream.BaseStream.Position = offset + stringStorageOffset + recordOffset;
@@ -973,7 +973,7 @@ namespace FontXChange
                                                 copyrightInfo = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
                                                 bStream.BaseStream.Position = tempPos;
                                             }
-                                            done1 = true;
+                                            hasCopyright = true;
                                         }
                                         else if (NameID == 1)
                                         {
@@ -985,7 +985,7 @@ namespace FontXChange
                                                 length = 255;
                                             }
                                             tag = bStream.ReadBytes(length);
-                                            fontFamilyD = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
+                                            fontFamily = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
                                             bStream.BaseStream.Position = tempPos;
                                         }
                                         else if (NameID == 2)
@@ -1012,7 +1012,7 @@ namespace FontXChange
                                                 length = 255;
                                             }
                                             tag = bStream.ReadBytes(length);
-                                            fontNameE = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
+                                            fontName = doubleToSingleConversion(Encoding.UTF8.GetString(tag).ToCharArray());
                                             bStream.BaseStream.Position = tempPos;
                                             hasFullName = true;
                                         }
@@ -1045,7 +1045,7 @@ namespace FontXChange
                                         }
                                         // The early exit here also waits for a nonempty version.
                                         // The family (ID 1) does not gate it.
-                                        if (done1 && hasFullName && hasPSName && hasStyle && ver.Length > 0)
+                                        if (hasCopyright && hasFullName && hasPSName && hasStyle && ver.Length > 0)
                                         {
                                             break;
                                         }
@@ -1053,9 +1053,9 @@ namespace FontXChange
                                 }
                                 // When a name is missing, the file name is shown instead and the
                                 // font is flagged as a structure error.
-                                if (fontNameE == "")
+                                if (fontName == "")
                                 {
-                                    fontNameE = Path.GetFileName(fontFile.filePath);
+                                    fontName = Path.GetFileName(fontFile.filePath);
                                     nameError = 1;
                                 }
                                 if (fontPSName == "")
@@ -1064,8 +1064,8 @@ namespace FontXChange
                                     nameError = 1;
                                 }
                                 currentStatus.copyright = copyrightInfo;
-                                currentStatus.fontName = fontNameE;
-                                currentStatus.familyName = fontFamilyD;
+                                currentStatus.fontName = fontName;
+                                currentStatus.familyName = fontFamily;
                                 currentStatus.fontPath = fontFile.filePath;
                                 currentStatus.fontType = fontFile.fontType;
                                 currentStatus.fontVersion = ver;
@@ -1083,8 +1083,8 @@ namespace FontXChange
                                 saveCurrentStatus();
                                 // The per-font fields are cleared so the next member font starts
                                 // empty.
-                                fontNameE = "";
-                                fontFamilyD = "";
+                                fontName = "";
+                                fontFamily = "";
                                 offset = 0u;
                                 fontPSName = "";
                                 ver = "";
@@ -1093,7 +1093,7 @@ namespace FontXChange
                                 hasPSName = false;
                                 hasFullName = false;
                                 hasStyle = false;
-                                done1 = false;
+                                hasCopyright = false;
                                 nameError = 0;
                             }
                         }
@@ -1101,7 +1101,7 @@ namespace FontXChange
                     else
                     {
                         currentStatus.fontName = Path.GetFileName(fontFile.filePath);
-                        currentStatus.familyName = fontFamilyD;
+                        currentStatus.familyName = fontFamily;
                         currentStatus.fontPath = fontFile.filePath;
                         currentStatus.fontType = fontFile.fontType;
                         currentStatus.fontVersion = ver;
@@ -1120,7 +1120,7 @@ namespace FontXChange
             catch (Exception ex)
             {
                 currentStatus.fontName = Path.GetFileName(fontFile.filePath);
-                currentStatus.familyName = fontFamilyD;
+                currentStatus.familyName = fontFamily;
                 currentStatus.fontPath = fontFile.filePath;
                 currentStatus.fontType = fontFile.fontType;
                 currentStatus.fontVersion = "0";
