@@ -83,15 +83,10 @@ namespace FontXChange
                             if (offset < bStreamLen)
                             {
                                 bStream.BaseStream.Position = offset;
-                                // The round trip through a hex string turns the unsigned length
-                                // into an int for ReadBytes. For example, 0x24 gives "24", which
-                                // parses back to 36.
-                                string lengthString = length.ToString("X");
-                                int lengthNum = Convert.ToInt32(lengthString, 16);
                                 // ReadBytes returns fewer bytes than requested when the table runs
                                 // past the end of the file. The examine methods then index into
                                 // that shorter array.
-                                byte[] data = bStream.ReadBytes(lengthNum);
+                                byte[] data = bStream.ReadBytes((int)length);
                                 if (inTag == "cmap")
                                 {
                                     result = this.examineCMAP(data);
