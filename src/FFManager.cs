@@ -194,7 +194,7 @@ namespace FontXChange
 			if(fontStatus.modifiedFontName != null) monolithicName = fontStatus.modifiedPSname;
 			cmd = "SetFondName(\"" + escapeScriptString(monolithicName) + "\")";
 			addLine(cmd, script);
-			if(((int)conversionEncoding) > 0 /*0 is keep original*/){
+			if(conversionEncoding > ConversionEncoding.kEncodingKeepOriginal){
 				String encName = getEncodingName(conversionEncoding);
 				String encCmd;
 				if (forceEncoding)
