@@ -15,7 +15,7 @@ namespace FontXChange {
 		/// </summary>
 		private const string kBitmapFile = "ffil";
 		private const string kTrueTypeMacFile = "tfil";
-		private const string kPosctriptMacFile = "LWFN";
+		private const string kPostscriptMacFile = "LWFN";
 		/// <summary>
 		/// Windows entries are extensions with a leading dot, unlike the Mac type codes above.
 		/// </summary>
