@@ -29,7 +29,7 @@ namespace FontXChange
         /// </summary>
         private int checkOTFtable(BinaryReader bStream, string inTag)
         {
-            int result = 0;
+            int result = kNoError;
             long bStreamLen = 0L;
             long pos = 0L;
             long currentPos = 0L;
@@ -93,7 +93,7 @@ namespace FontXChange
                                 }
                                 if (inTag == "hmtx")
                                 {
-                                    result = 0;
+                                    result = kNoError;
                                 }
                                 if (inTag == "hhea")
                                 {
@@ -107,12 +107,12 @@ namespace FontXChange
                         }
                         else
                         {
-                            result = 1;
+                            result = kError;
                         }
                     }
                     else if (pos > bStreamLen)
                     {
-                        result = 1;
+                        result = kError;
                     }
                 }
             }
@@ -151,7 +151,7 @@ namespace FontXChange
         /// </summary>
         private int examineCMAP(byte[] data)
         {
-            int result = 0;
+            int result = kNoError;
             int pos = 0;
             byte[] version = new byte[2];
             Array.Copy(data, pos, version, 0, 2);
@@ -196,7 +196,7 @@ namespace FontXChange
             uint offset_subtable_num = BitConverter.ToUInt32(offset_subtable, 0);
             if (encoding_id2_num > 255 || offset_subtable_num > data.Length)
             {
-                result = 1;
+                result = kError;
             }
             return result;
         }
@@ -209,7 +209,7 @@ namespace FontXChange
         public int examineFont(FXFontFile fontFile)
         {
             this.statusList = new List<FXStatus>();
-            int returnValue = 0;
+            int returnValue = kNoError;
             switch (fontFile.fontType)
             {
                 case FontType.Bitmap:
@@ -251,7 +251,7 @@ namespace FontXChange
         /// </summary>
         private int examineHHEA(byte[] data)
         {
-            int returnValue = 0;
+            int returnValue = kNoError;
             int pos = 0;
             byte[] version = new byte[4];
             Array.Copy(data, pos, version, 0, 4);
@@ -266,7 +266,7 @@ namespace FontXChange
             ushort version_minor = BitConverter.ToUInt16(version, 0);
             if (version_major != 1)
             {
-                returnValue = 1;
+                returnValue = kError;
             }
             return returnValue;
         }
@@ -276,7 +276,7 @@ namespace FontXChange
         /// </summary>
         private int examineMAXP(byte[] data)
         {
-            int returnValue = 0;
+            int returnValue = kNoError;
             int pos = 0;
             byte[] version = new byte[4];
             Array.Copy(data, pos, version, 0, 4);
@@ -288,11 +288,11 @@ namespace FontXChange
             ushort version_minor = BitConverter.ToUInt16(version, 0);
             if (version_major == 1 || version_minor == 5)
             {
-                returnValue = 0;
+                returnValue = kNoError;
             }
             else
             {
-                returnValue = 1;
+                returnValue = kError;
             }
             return returnValue;
         }
@@ -304,7 +304,7 @@ namespace FontXChange
         /// </summary>
         private int examineOTF(FXFontFile fontFile)
         {
-            int returnValue = 0;
+            int returnValue = kNoError;
             bool hasFullName = false;
             bool hasPSName = false;
             bool hasFamily = false;
@@ -336,7 +336,7 @@ namespace FontXChange
                         tag = bStream.ReadBytes(4);
                         // returnValue is always 0 at this point, so numTables is always read from
                         // offset 4.
-                        if (returnValue == 0)
+                        if (returnValue == kNoError)
                         {
                             numTables = this.ReadForHost_Int16(bStream);
                         }
@@ -367,9 +367,9 @@ namespace FontXChange
                         }
                         else
                         {
-                            returnValue = 1;
+                            returnValue = kError;
                         }
-                        if (nt_offset > 0u && returnValue != 1)
+                        if (nt_offset > 0u && returnValue != kError)
                         {
                             // Skips the 2-byte format field of the name table. Next come the
                             // record count and the offset of string storage, relative to the table
@@ -471,7 +471,7 @@ namespace FontXChange
                                     break;
                                 }
                             }
-                            if (returnValue == 0)
+                            if (returnValue == kNoError)
                             {
                                 // Either check failing, cmap or hhea, reports "Bad Table Data".
                                 returnValue = checkOTFtable(bStream, "cmap") | checkOTFtable(bStream, "hhea");
@@ -496,7 +496,7 @@ namespace FontXChange
                         currentStatus.fontSize = 0;
                         currentStatus.fontStyle = "Plain";
                         currentStatus.fontID = 0;
-                        if (returnValue != 0)
+                        if (returnValue != kNoError)
                         {
                             currentStatus.setFontError(DiagnosisType.kFileStructure);
                             currentStatus.setFontErrorInfo("Bad Table Data");
@@ -513,7 +513,7 @@ namespace FontXChange
                     {
                         Console.WriteLine("read-only file");
                     }
-                    returnValue = 1;
+                    returnValue = kError;
                     // Without readable name data, the file name stands in for both the font and
                     // family names.
                     currentStatus.fontName = Path.GetFileName(fontFile.filePath);
@@ -550,7 +550,7 @@ namespace FontXChange
 
         private int examinePFA(FXFontFile fontFile)
         {
-            int returnValue = 0;
+            int returnValue = kNoError;
             string fontVersion = "0";
             string copyright = "";
             string errInfo = "Bad Table Data";
@@ -562,7 +562,7 @@ namespace FontXChange
             DiagnosisType errDiag = DiagnosisType.kTotalTestCount;
             if (fontPSname == "")
             {
-                returnValue = 1;
+                returnValue = kError;
                 fontPSname = Path.GetFileName(fontFile.filePath);
                 // An empty message alongside an empty name is recorded under the file access
                 // category, and so is the message of a file that could not be read.
@@ -585,7 +585,7 @@ namespace FontXChange
                 // flagged and its version shown as "0".
                 if (errInfo != "")
                 {
-                    returnValue = 1;
+                    returnValue = kError;
                     fontVersion = "0";
                 }
             }
@@ -601,7 +601,7 @@ namespace FontXChange
             currentStatus.fontSize = 0;
             currentStatus.fontStyle = "Plain";
             currentStatus.fontID = 0;
-            if (returnValue != 0)
+            if (returnValue != kNoError)
             {
                 if (errDiag != DiagnosisType.kTotalTestCount)
                 {
@@ -619,7 +619,7 @@ namespace FontXChange
 
         private int examinePFB(FXFontFile fontFile)
         {
-            int returnValue = 0;
+            int returnValue = kNoError;
             string fontVersion = "0";
             string errInfo = "Bad Table Data";
             Tuple<string, string, DiagnosisType> retVal = this.getPFB_PSName(fontFile);
@@ -628,7 +628,7 @@ namespace FontXChange
             DiagnosisType errDiag = retVal.Item3;
             if (fontPSname == "")
             {
-                returnValue = 1;
+                returnValue = kError;
                 fontPSname = Path.GetFileName(fontFile.filePath);
                 if (errInfo == "")
                 {
@@ -642,7 +642,7 @@ namespace FontXChange
                 errInfo = versionVal.Item2;
                 if (errInfo != "")
                 {
-                    returnValue = 1;
+                    returnValue = kError;
                     fontVersion = "0";
                 }
             }
@@ -655,7 +655,7 @@ namespace FontXChange
             currentStatus.fontSize = 0;
             currentStatus.fontStyle = "Plain";
             currentStatus.fontID = 0;
-            if (returnValue != 0)
+            if (returnValue != kNoError)
             {
                 if (errDiag != DiagnosisType.kTotalTestCount)
                 {
@@ -673,7 +673,7 @@ namespace FontXChange
 
         private int examinePFM(FXFontFile fontFile)
         {
-            int returnValue = 0;
+            int returnValue = kNoError;
             short versionNum = 0;
             string typeFamily = "<none>";
             string copyright = "";
@@ -696,7 +696,7 @@ namespace FontXChange
                     // file counts as truncated or padded, and the header is not parsed further.
                     if (length != bStreamLen)
                     {
-                        returnValue = 1;
+                        returnValue = kError;
                     }
                     else
                     {
@@ -712,7 +712,7 @@ namespace FontXChange
                         }
                         if (copyright.Length > 61)
                         {
-                            returnValue = 1;
+                            returnValue = kError;
                         }
                         else
                         {
@@ -778,25 +778,25 @@ namespace FontXChange
                                                                     case 255:
                                                                         break;
                                                                     default:
-                                                                        returnValue = 1;
+                                                                        returnValue = kError;
                                                                         break;
                                                                 }
                                                                 break;
                                                             }
                                                         default:
-                                                            returnValue = 1;
+                                                            returnValue = kError;
                                                             break;
                                                     }
                                                     break;
                                                 }
                                             default:
-                                                returnValue = 1;
+                                                returnValue = kError;
                                                 break;
                                         }
                                         break;
                                     }
                                 default:
-                                    returnValue = 1;
+                                    returnValue = kError;
                                     break;
                             }
                         }
@@ -809,7 +809,7 @@ namespace FontXChange
                     typeFamily = retVal.Item1;
                     if (retVal.Item2 != "")
                     {
-                        returnValue = 1;
+                        returnValue = kError;
                         errInfo = retVal.Item2;
                         errDiag = retVal.Item3;
                     }
@@ -817,7 +817,7 @@ namespace FontXChange
             }
             catch (Exception ex)
             {
-                returnValue = 1;
+                returnValue = kError;
                 errInfo = ex.Message;
                 errDiag = DiagnosisType.kFileAccess;
             }
@@ -830,7 +830,7 @@ namespace FontXChange
             currentStatus.fontSize = 0;
             currentStatus.fontStyle = fontStyle;
             currentStatus.fontID = 0;
-            if (returnValue != 0)
+            if (returnValue != kNoError)
             {
                 if (errDiag != DiagnosisType.kTotalTestCount)
                 {
@@ -852,8 +852,8 @@ namespace FontXChange
         /// </summary>
         private int examineTTC(FXFontFile fontFile)
         {
-            int returnValue = 0;
-            int nameError = 0;
+            int returnValue = kNoError;
+            int nameError = kNoError;
             bool hasFullName = false;
             bool hasPSName = false;
             bool hasStyle = false;
@@ -908,7 +908,7 @@ namespace FontXChange
                                 bStream.ReadChars(4);
                                 // nameError is this font's own flag, so a font that failed
                                 // earlier does not stop this one's tables being read.
-                                if (nameError == 0)
+                                if (nameError == kNoError)
                                 {
                                     numTables = ReadForHost_Int16(bStream);
                                 }
@@ -936,9 +936,9 @@ namespace FontXChange
                                 }
                                 else
                                 {
-                                    nameError = 1;
+                                    nameError = kError;
                                 }
-                                if (offset > 0u && nameError != 1)
+                                if (offset > 0u && nameError != kError)
                                 {
                                     // FSLoc is reset here but not read again for this font.
                                     FSLoc = 0;
@@ -1051,12 +1051,12 @@ namespace FontXChange
                                 if (fontName == "")
                                 {
                                     fontName = Path.GetFileName(fontFile.filePath);
-                                    nameError = 1;
+                                    nameError = kError;
                                 }
                                 if (fontPSName == "")
                                 {
                                     fontPSName = Path.GetFileName(fontFile.filePath);
-                                    nameError = 1;
+                                    nameError = kError;
                                 }
                                 currentStatus.copyright = copyrightInfo;
                                 currentStatus.fontName = fontName;
@@ -1069,11 +1069,11 @@ namespace FontXChange
                                 currentStatus.fontStyle = fontStyle;
                                 currentStatus.fontID = 0;
                                 currentStatus.index = i;
-                                if (nameError != 0)
+                                if (nameError != kNoError)
                                 {
                                     currentStatus.setFontError(DiagnosisType.kFileStructure);
                                     currentStatus.setFontErrorInfo("Bad Table Data");
-                                    returnValue = 1;
+                                    returnValue = kError;
                                 }
                                 saveCurrentStatus();
                                 // The per-font fields are cleared so the next member font starts
@@ -1089,7 +1089,7 @@ namespace FontXChange
                                 hasFullName = false;
                                 hasStyle = false;
                                 hasCopyright = false;
-                                nameError = 0;
+                                nameError = kNoError;
                             }
                         }
                     }
@@ -1107,7 +1107,7 @@ namespace FontXChange
                         currentStatus.setFontError(DiagnosisType.kFileStructure);
                         currentStatus.setFontErrorInfo("Bad Table Data");
                         saveCurrentStatus();
-                        returnValue = 1;
+                        returnValue = kError;
                     }
                     bStream.Close();
                 }
@@ -1126,7 +1126,7 @@ namespace FontXChange
                 currentStatus.setFontError(DiagnosisType.kFileAccess);
                 currentStatus.setFontErrorInfo(ex.Message);
                 saveCurrentStatus();
-                returnValue = 1;
+                returnValue = kError;
             }
             return returnValue;
         }
