@@ -765,11 +765,11 @@ namespace FontXChange
 							bool notYetAdded = true;
 							if(htmlDocsList.Count > 0){
 								string thePath = "";
-								string theFontFileName2 = "";
+								string theListedFontFileName = "";
 								foreach(Dictionary<string, string> htmlItem in htmlDocsList){
 									thePath = htmlItem["path"];
-									theFontFileName2 = htmlItem["fontFileName"];
-									if(thePath == outFile && theFontFileName2 == Path.GetFileNameWithoutExtension(theFontFileName))
+									theListedFontFileName = htmlItem["fontFileName"];
+									if(thePath == outFile && theListedFontFileName == Path.GetFileNameWithoutExtension(theFontFileName))
 									{
 										notYetAdded = false;
 										break;
